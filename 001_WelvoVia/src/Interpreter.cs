@@ -573,18 +573,19 @@ namespace WelvoVia
 
             // Only the try block's own exceptions are caught; an exception thrown inside a
             // matching catch body is not handled by a later clause.
+            _xOtR._OP2K returnValue = null;
             try
             {
                 
                 _oIeW block = _o86H[0];//_o86H[0]  は　tryブロック
                 if (block is _EXY2)
                 {
-                    block._dOqw(interpreter);
+                    returnValue = block._dOqw(interpreter);
                 }
                 else
                 {
                     interpreter._oPQd();
-                    block._dOqw(interpreter);
+                    returnValue = block._dOqw(interpreter);
                     interpreter._xkQj();
                 }
             }
@@ -606,7 +607,7 @@ namespace WelvoVia
                         //変数を定義する
                         interpreter._FdJ3(variable._xlOE, variable._woUe, e);
                         //実行
-                        _o86H[i + 1]._dOqw(interpreter);
+                        returnValue = _o86H[i + 1]._dOqw(interpreter);
                         interpreter._xkQj();
                         judge = true;
                         break;
@@ -621,9 +622,9 @@ namespace WelvoVia
             }
 
             interpreter._ackV(this);
-            // The try statement always returns null, so a return value or break code produced
-            // inside the try or catch body is not passed outward.
-            return null;
+            // The result of the body that ran is passed up unchanged, so a return or break inside
+            // the try or catch body reaches the enclosing loop or function.
+            return returnValue;
         }
         public override string ToString()
         {
