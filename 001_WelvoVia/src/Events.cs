@@ -40,14 +40,10 @@ namespace WelvoVia
     }
 
     /// <summary>
-    /// An element of a document used as an event handler; it keeps one delegate per key.
+    /// Keeps one delegate per key, so the handler built for a key is found again.
     /// </summary>
-    public class _XbmM
+    public class _dLg7
     {
-        public _wiV8 _Cajd;
-        public int _ack9;
-        public object _ckkU;
-
         Dictionary<object, Delegate> _dL5s = new Dictionary<object, Delegate>();
 
         public Delegate _alcj(object key, Delegate value)
@@ -63,9 +59,19 @@ namespace WelvoVia
     }
 
     /// <summary>
+    /// An element of a document used as an event handler.
+    /// </summary>
+    public class _XbmM : _dLg7
+    {
+        public _wiV8 _Cajd;
+        public int _ack9;
+        public object _ckkU;
+    }
+
+    /// <summary>
     /// A script function as a value: its body and the host whose shared interpreter runs it.
     /// </summary>
-    public class _alPP
+    public class _alPP : _dLg7
     {
         public _xiYk _talC;
         public _oIeW _zzKa;

@@ -1608,9 +1608,9 @@ namespace WelvoVia
                 }
             }
 
-            // The exception object is returned as the value, not thrown, so an unsupported
-            // operator or left type reaches the caller as an ordinary result.
-            return new NotSupportedException();
+            // An unsupported operator or left type throws, so it never reaches the caller as a
+            // value.
+            throw new NotSupportedException();
         }
         
         public Delegate _lOUp(_xiYk host, _XbmM node)
@@ -1674,6 +1674,10 @@ namespace WelvoVia
 
         public Delegate _lOUp(_xiYk host, _alPP function)
         {
+            Delegate d = function._alcj(_eiXY, null);
+            if (d != null)
+                return d;
+
             // The interpreter is fetched once when the delegate is built and captured, so every
             // call of the handler reuses that same instance and its scope state, unlike the node
             // overload above, which builds a new interpreter per call.
@@ -1704,17 +1708,18 @@ namespace WelvoVia
                 }
             };
             Delegate dkr = action;
-            // Unlike the node overload, this result is not cached, so each call returns a new
-            // delegate and a '-' with the same function builds a delegate that differs from the
-            // one added earlier.
+            // As in the node overload, the delegate is stored on the function for _eiXY, so a '-'
+            // with the same function passes the delegate that '+' attached.
             if ((Type)_wkCB != typeof(Action))
             {
-                return Delegate.CreateDelegate((Type)_wkCB, dkr.Target, dkr.Method);
+                d = Delegate.CreateDelegate((Type)_wkCB, dkr.Target, dkr.Method);
             }
             else
             {
-                return action;
+                d = action;
             }
+
+            return function._alcj(_eiXY, d);
         }
     }
 
