@@ -9,7 +9,18 @@ public class Target
 {
     public int Total;
     public List<int> Items = new List<int> { 1, 2, 3 };
+    public Action Callback;
+    public event Action Changed;
+    public event Ping Pinged;
+
+    public void Raise()
+    {
+        Changed?.Invoke();
+        Pinged?.Invoke();
+    }
 }
+
+public delegate void Ping();
 
 public class Script
 {
