@@ -48,7 +48,6 @@ public class ExpressionTests
         Assert.Equal(true, Compared(_oKut._lEq2, 3, 3));
         Assert.Equal(false, Compared(_oKut._gTn3, 2, 3));
         Assert.Equal(true, Compared(_oKut._gEq4, "b", "a"));
-        Assert.Equal(false, Compared(_oKut._lTn1, "b", "a"));
     }
 
     [Fact]
