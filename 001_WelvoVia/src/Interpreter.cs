@@ -574,6 +574,7 @@ namespace WelvoVia
             // Only the try block's own exceptions are caught; an exception thrown inside a
             // matching catch body is not handled by a later clause.
             _xOtR._OP2K returnValue = null;
+            int scopes = interpreter._sCt4;
             try
             {
                 
@@ -591,6 +592,8 @@ namespace WelvoVia
             }
             catch (Exception e)
             {
+                // The scopes that the failed body opened and left open are closed first.
+                interpreter._eRw6(scopes);
                 bool judge = false;
                 //catch処理
                 for (int i = 1; i < _o86H.Count; i += 2)
@@ -1688,6 +1691,7 @@ namespace WelvoVia
             {
                 if (body != null)
                 {
+                    int scopes = interpreter._sCt4;
                     try
                     {
                         interpreter._oPQd();
@@ -1700,7 +1704,9 @@ namespace WelvoVia
                     {
                         // The error is written to the host's log before being rethrown, so the
                         // script-side failure is recorded even if the event raiser swallows the
-                        // exception.
+                        // exception. The scopes the failed body left open on the shared
+                        // interpreter are closed, so the next call starts as this one did.
+                        interpreter._eRw6(scopes);
                         string err = "err:104";
                         host._zPoO._lOjk(err);
                         throw e;

@@ -100,6 +100,18 @@ namespace WelvoVia
             _aQs2.RemoveAt(_aQs2.Count - 1);
         }
 
+        // The number of open scopes; _eRw6 closes those above a number taken earlier, which an
+        // exception left open when it skipped their _xkQj.
+        public int _sCt4
+        {
+            get { return _aQs2.Count; }
+        }
+
+        public void _eRw6(int count)
+        {
+            _aQs2.RemoveRange(count, _aQs2.Count - count);
+        }
+
         public void _FdJ3(string name, _nVqx type, object value)
         {
             _aQs2[_aQs2.Count - 1][name] = new _OP2K { _dOjn = type, _ccbA = value };
