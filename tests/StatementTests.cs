@@ -22,6 +22,9 @@ public class StatementTests
             Return(Math('+', Math('*', Lit(10), Step("x")), Step("x", '-')))));
         Assert.Equal(65, result._ccbA);
         Assert.Equal(10, result._lJk1);
+        // -(++y) + (++y) is 1 only when a step's result is a value and not the variable itself.
+        Assert.Equal(1, script.Value(Block(Decl("y", typeof(int), Lit(1)),
+            Return(Math('+', N(new _xlL7(0, 0, 0, 0), Step("y")), Step("y"))))));
         Assert.Equal("err:024", Assert.Throws<Exception>(() => script.Interpreter._DjHk("x")).Message);
     }
 

@@ -1257,9 +1257,9 @@ namespace WelvoVia
             interpreter._wWj8(_xPwl, ret);
 
             interpreter._ackV(this);
-            // The variable is read again after the store, so the returned value is the one after
-            // the step.
-            return interpreter._DjHk(_xPwl);
+            // The value after the step is returned as a result of its own, not as the variable, so
+            // a later step or a node that changes its operand's result leaves the variable alone.
+            return new _xOtR._OP2K { _dOjn = variable._dOjn, _ccbA = ret };
         }
 
         public override string ToString()
