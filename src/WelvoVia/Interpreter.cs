@@ -1,8 +1,6 @@
 using System;
-using System.Reflection.Emit;
 using System.Collections;
 using System.Collections.Generic;
-using System.Security.Cryptography;
 using BratavanCommon;
 
 
@@ -786,9 +784,7 @@ namespace WelvoVia
         {
             interpreter._uH9I(this);
 
-            _xOtR._OP2K ret = null;
-
-            ret = new _xOtR._OP2K();
+            _xOtR._OP2K ret = new _xOtR._OP2K();
             var left = _o86H[0]._dOqw(interpreter);
             var right = _o86H[1]._dOqw(interpreter);
             // The operator is dispatched on the left value's type, and that handler also sets the
@@ -1057,9 +1053,7 @@ namespace WelvoVia
         {
             interpreter._uH9I(this);
 
-            _xOtR._OP2K ret = null;
-
-            ret = new _xOtR._OP2K();
+            _xOtR._OP2K ret;
             var left = _o86H[0]._dOqw(interpreter);
             // The condition must be typed exactly Boolean, otherwise err:022 is thrown; only the
             // chosen branch is run.
@@ -1618,21 +1612,19 @@ namespace WelvoVia
         
         public Delegate _lOUp(_xiYk host, _XbmM node)
         {
-            _XbmM target = node;
-
             // Calling _alcj with null reads any delegate already stored on the node for _eiXY, and
             // the final call stores the new one, so each node gets one delegate per key; returning
             // that same instance lets '-' pass a delegate equal to the one '+' attached.
-            Delegate d = node._alcj(_eiXY, null) as Delegate;
+            Delegate d = node._alcj(_eiXY, null);
             if (d != null)
                 return d;
 
             Action action = () =>
             {
                 // The properties are looked up when the handler fires, not when it is created, so
-                // a later change to the entry at target._ack9 is picked up by a handler that is
+                // a later change to the entry at node._ack9 is picked up by a handler that is
                 // already attached.
-                _wiV8._xlI3 properties = target._Cajd._elVO[target._ack9];
+                _wiV8._xlI3 properties = node._Cajd._elVO[node._ack9];
                 if (properties._Eovk != null)
                 {
                     // The handler runs on a fresh interpreter built from the host on every call,
@@ -1644,28 +1636,26 @@ namespace WelvoVia
                     {
                         interpreter._oPQd();
 
-                        interpreter._lOiU = target._ckkU;
-                        interpreter._jHl1 = target._Cajd;
-                        interpreter._xKj9 = target._ack9;
+                        interpreter._lOiU = node._ckkU;
+                        interpreter._jHl1 = node._Cajd;
+                        interpreter._xKj9 = node._ack9;
                         properties._Eovk._dOqw(interpreter);
 
                         interpreter._xkQj();
                     }
                     catch (Exception e)
                     {
-                        string err = "err:105";
-                        host._zPoO._lOjk(err);
+                        host._zPoO._lOjk("err:105");
                         throw e;
                     }
                 }
             };
-            Delegate dkr = action;
             // Delegate.CreateDelegate rebinds the closure's method to the target delegate type,
             // which works only when that type's signature matches a parameterless void method; an
             // event type with arguments makes this call throw.
             if ((Type)_wkCB != typeof(Action))
             {
-                d = Delegate.CreateDelegate((Type)_wkCB, dkr.Target, dkr.Method);
+                d = Delegate.CreateDelegate((Type)_wkCB, action.Target, action.Method);
             }
             else
             {
@@ -1707,18 +1697,16 @@ namespace WelvoVia
                         // exception. The scopes the failed body left open on the shared
                         // interpreter are closed, so the next call starts as this one did.
                         interpreter._eRw6(scopes);
-                        string err = "err:104";
-                        host._zPoO._lOjk(err);
+                        host._zPoO._lOjk("err:104");
                         throw e;
                     }
                 }
             };
-            Delegate dkr = action;
             // As in the node overload, the delegate is stored on the function for _eiXY, so a '-'
             // with the same function passes the delegate that '+' attached.
             if ((Type)_wkCB != typeof(Action))
             {
-                d = Delegate.CreateDelegate((Type)_wkCB, dkr.Target, dkr.Method);
+                d = Delegate.CreateDelegate((Type)_wkCB, action.Target, action.Method);
             }
             else
             {
