@@ -509,9 +509,9 @@ namespace WelvoVia
             ret._lJk1 = 10;
             if (_o86H.Count > 0 && _o86H[0]!=null)
             {
-                var ret2 = _o86H[0]._dOqw(interpreter);
-                ret._dOjn = ret2._dOjn;
-                ret._ccbA = ret2._ccbA;
+                var value = _o86H[0]._dOqw(interpreter);
+                ret._dOjn = value._dOjn;
+                ret._ccbA = value._ccbA;
             }
             else
             {
@@ -1180,10 +1180,10 @@ namespace WelvoVia
         {
             interpreter._uH9I(this);
             var value = _o86H[0]._dOqw(interpreter);
-            _UjI5 oDevUtility = interpreter._xOQQ._xoUt(value._dOjn);
+            _UjI5 handler = interpreter._xOQQ._xoUt(value._dOjn);
             // Negation is done as a multiply by _Hg0J through the left type's handler, so it
             // supports whatever that type's '*' supports.
-            value._ccbA = oDevUtility._GfK5(interpreter, '*', value._ccbA, _xOtR._OP2K._Hg0J, out value._dOjn);
+            value._ccbA = handler._GfK5(interpreter, '*', value._ccbA, _xOtR._OP2K._Hg0J, out value._dOjn);
 
             interpreter._ackV(this);
             return value;
@@ -1199,11 +1199,11 @@ namespace WelvoVia
         public string _xPwl;
         public char _xoIT;
 
-        public _UiXx(int a,int b,int v,int d)
+        public _UiXx(int a,int b,int c,int d)
         {
             _zOij = a;
             _zoKH = b;
-            _zOj7 = v;
+            _zOj7 = c;
             _zpHi = d;
         }
         public int _zOj7
@@ -1241,12 +1241,12 @@ namespace WelvoVia
             interpreter._uH9I(this);
             
             var variable = interpreter._DjHk(_xPwl);
-            _UjI5 oDevUtility=interpreter._xOQQ._xoUt(variable._dOjn);
+            _UjI5 handler=interpreter._xOQQ._xoUt(variable._dOjn);
             _nVqx resultType;
             // The step value _lOIj is applied with the operator in _xoIT, and _kwUO converts the
             // result back to the variable's declared type before it is stored.
-            var ret=oDevUtility._GfK5(interpreter, _xoIT, variable._ccbA, _xOtR._OP2K._lOIj, out resultType);
-            ret = oDevUtility._kwUO(interpreter, ret, variable._dOjn);
+            var ret=handler._GfK5(interpreter, _xoIT, variable._ccbA, _xOtR._OP2K._lOIj, out resultType);
+            ret = handler._kwUO(interpreter, ret, variable._dOjn);
 
             interpreter._wWj8(_xPwl, ret);
 
@@ -1307,12 +1307,12 @@ namespace WelvoVia
             
             var left = _o86H[0]._dOqw(interpreter);
             var right = _o86H[1]._dOqw(interpreter);
-            var oDevUtility = interpreter._xOQQ._xoUt(left._dOjn);
+            var handler = interpreter._xOQQ._xoUt(left._dOjn);
             _nVqx resultType;
-            var value = oDevUtility._GfK5(interpreter, _xlIE, left._ccbA, right, out resultType);
+            var value = handler._GfK5(interpreter, _xlIE, left._ccbA, right, out resultType);
             // The result is converted back to the left operand's type before being written to any
             // target, so the stored value keeps that type.
-            value = oDevUtility._kwUO(interpreter, value, left._dOjn);
+            value = handler._kwUO(interpreter, value, left._dOjn);
             left._ccbA = value;
 
             // Only indexer and member targets are written back; for any other left operand just
@@ -1387,12 +1387,12 @@ namespace WelvoVia
             interpreter._uH9I(this);
             
             var value = _o86H[0]._dOqw(interpreter);
-            _UjI5 oDevUtility = interpreter._xOQQ._xoUt(value._dOjn);
+            _UjI5 handler = interpreter._xOQQ._xoUt(value._dOjn);
             _xOtR._OP2K ret = new _xOtR._OP2K();
             ret._dOjn = typeof(bool);
             // The check passes when _kwUO gives a non-null result, so a null source value counts
             // as not matching.
-            ret._ccbA = oDevUtility._kwUO(interpreter, value._ccbA, _eoUx)!=null;
+            ret._ccbA = handler._kwUO(interpreter, value._ccbA, _eoUx)!=null;
 
             interpreter._ackV(this);
             return ret;
@@ -1453,11 +1453,11 @@ namespace WelvoVia
             interpreter._uH9I(this);
             
             var value = _o86H[0]._dOqw(interpreter);
-            _UjI5 oDevUtility = interpreter._xOQQ._xoUt(value._dOjn);
+            _UjI5 handler = interpreter._xOQQ._xoUt(value._dOjn);
             _xOtR._OP2K ret = new _xOtR._OP2K();
             ret._dOjn = _eVO2;
             // The result is labelled with the target type even when _kwUO returns null.
-            ret._ccbA = oDevUtility._kwUO(interpreter, value._ccbA, _eVO2);
+            ret._ccbA = handler._kwUO(interpreter, value._ccbA, _eVO2);
 
             interpreter._ackV(this);
             return ret;
@@ -1491,24 +1491,24 @@ namespace WelvoVia
         /// </summary>
         public _xOtR._OP2K _wJkw(_xOtR interpreter, IList<_xOtR._OP2K> arguments)
         {
-            string val = "t:";
-            bool fst = true;
-            foreach (var tmp in arguments)
+            string line = "t:";
+            bool first = true;
+            foreach (var argument in arguments)
             {
-                if (fst)
-                    fst = false;
+                if (first)
+                    first = false;
                 else
-                    val += ",";
-                if (tmp._ccbA == null)
+                    line += ",";
+                if (argument._ccbA == null)
                 {
-                    val += "null";
+                    line += "null";
                 }
                 else
                 {
-                    val += tmp._ccbA.ToString();
+                    line += argument._ccbA.ToString();
                 }
             }
-            interpreter._xOQQ._zPoO._lOjk(val);
+            interpreter._xOQQ._zPoO._lOjk(line);
 
             return _xOtR._OP2K._cNJj;
         }
@@ -1535,32 +1535,32 @@ namespace WelvoVia
                 _cLi0 eventInfo = left as _cLi0;
                 Delegate handler = null;
 
-                object var = right._ccbA;
-                if (var is _XbmM)
+                object value = right._ccbA;
+                if (value is _XbmM)
                 {
                     if (op == '+')
                     {
-                        handler = _lOUp(interpreter._xOQQ, var as _XbmM);
+                        handler = _lOUp(interpreter._xOQQ, value as _XbmM);
                     }
                     else if (op == '-')
                     {
-                        handler = _lOUp(interpreter._xOQQ, var as _XbmM);
+                        handler = _lOUp(interpreter._xOQQ, value as _XbmM);
                     }
                 }
-                else if (var is _alPP)
+                else if (value is _alPP)
                 {
                     if (op == '+')
                     {
-                        handler = _lOUp(interpreter._xOQQ, var as _alPP);
+                        handler = _lOUp(interpreter._xOQQ, value as _alPP);
                     }
                     else if (op == '-')
                     {
-                        handler = _lOUp(interpreter._xOQQ, var as _alPP);
+                        handler = _lOUp(interpreter._xOQQ, value as _alPP);
                     }
                 }
-                else if (var is Delegate)
+                else if (value is Delegate)
                 {
-                    handler = var as Delegate;
+                    handler = value as Delegate;
                 }
 
                 if (op == '+')
