@@ -76,7 +76,7 @@ public class EventTests
     [Fact]
     public void FailingHandlersLogAndRethrow()
     {
-        var failing = N(new _lOi2(0, 0, 0, 0), Lit(1), Lit(1), Lit(2));
+        var failing = Node(new _lOi2(0, 0, 0, 0), Lit(1), Lit(1), Lit(2));
         Attach("Changed", '+', ElementHandler(failing));
         Assert.Equal("err:022", Assert.Throws<Exception>(() => script.This.Raise()).Message);
         Assert.Equal("err:105" + Environment.NewLine, script.Log.ToString());

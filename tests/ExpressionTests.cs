@@ -20,7 +20,7 @@ public class ExpressionTests
         Assert.Equal(2.5, mixed._ccbA);
         Assert.Equal(typeof(double), (Type)mixed._dOjn);
         Assert.Equal("a1", script.Value(Math('+', Lit("a"), Lit(1))));
-        Assert.Equal(-3, script.Value(N(new _xlL7(0, 0, 0, 0), Lit(3))));
+        Assert.Equal(-3, script.Value(Node(new _xlL7(0, 0, 0, 0), Lit(3))));
         Assert.Throws<NotSupportedException>(() => script.Run(Math('^', Lit(1), Lit(2))));
     }
 
@@ -29,7 +29,7 @@ public class ExpressionTests
     {
         script.Interpreter._oPQd();
         script.Run(Decl("n", typeof(int), Lit(0)));
-        _xlO0 Logic(char op, bool left) => N(new _xlO0(0, 0, 0, 0) { _xlwW = op }, Lit(left), Compare(_oKut._gTn3, Step("n"), Lit(0)));
+        _xlO0 Logic(char op, bool left) => Node(new _xlO0(0, 0, 0, 0) { _xlwW = op }, Lit(left), Compare(_oKut._gTn3, Step("n"), Lit(0)));
 
         Assert.Equal(false, script.Value(Logic('&', false)));
         Assert.Equal(true, script.Value(Logic('|', true)));
@@ -63,10 +63,10 @@ public class ExpressionTests
     [Fact]
     public void TernaryNeedsABoolAndNotNegates()
     {
-        Assert.Equal("yes", script.Value(N(new _lOi2(0, 0, 0, 0), Lit(true), Lit("yes"), Lit("no"))));
-        Assert.Equal("no", script.Value(N(new _lOi2(0, 0, 0, 0), Lit(false), Lit("yes"), Lit("no"))));
-        Assert.Equal("err:022", Assert.Throws<Exception>(() => script.Run(N(new _lOi2(0, 0, 0, 0), Lit(1), Lit("yes"), Lit("no")))).Message);
-        Assert.Equal(false, script.Value(N(new _lxO2(0, 0, 0, 0), Lit(true))));
+        Assert.Equal("yes", script.Value(Node(new _lOi2(0, 0, 0, 0), Lit(true), Lit("yes"), Lit("no"))));
+        Assert.Equal("no", script.Value(Node(new _lOi2(0, 0, 0, 0), Lit(false), Lit("yes"), Lit("no"))));
+        Assert.Equal("err:022", Assert.Throws<Exception>(() => script.Run(Node(new _lOi2(0, 0, 0, 0), Lit(1), Lit("yes"), Lit("no")))).Message);
+        Assert.Equal(false, script.Value(Node(new _lxO2(0, 0, 0, 0), Lit(true))));
     }
 
     [Fact]
@@ -81,8 +81,8 @@ public class ExpressionTests
     [Fact]
     public void IsAndCastConvertWhatTheyCan()
     {
-        _UyKX Is(object value) => N(new _UyKX(0, 0, 0, 0) { _eoUx = typeof(int) }, Lit(value));
-        _lVPo Cast(object value) => N(new _lVPo(0, 0, 0, 0) { _eVO2 = typeof(int) }, Lit(value));
+        _UyKX Is(object value) => Node(new _UyKX(0, 0, 0, 0) { _eoUx = typeof(int) }, Lit(value));
+        _lVPo Cast(object value) => Node(new _lVPo(0, 0, 0, 0) { _eVO2 = typeof(int) }, Lit(value));
 
         Assert.Equal(true, script.Value(Is(5)));
         Assert.Equal(true, script.Value(Is("5")));

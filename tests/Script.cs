@@ -40,23 +40,23 @@ public class Script
 
     public object Value(_oIeW root) => Run(root)._ccbA;
 
-    public static T N<T>(T node, params _oIeW[] children) where T : _oIeW
+    public static T Node<T>(T node, params _oIeW[] children) where T : _oIeW
     {
         node._o86H.AddRange(children);
         return node;
     }
 
-    public static _EXY2 Block(params _oIeW[] children) => N(new _EXY2(0, 0, 0, 0), children);
+    public static _EXY2 Block(params _oIeW[] children) => Node(new _EXY2(0, 0, 0, 0), children);
     public static _zyIU Lit(object value) => new _zyIU(0, 0, 0, 0) { _xoiU = value };
-    public static _JgF2 Decl(string name, Type type, params _oIeW[] init) => N(new _JgF2(0, 0, 0, 0) { _xlOE = name, _woUe = type }, init);
+    public static _JgF2 Decl(string name, Type type, params _oIeW[] init) => Node(new _JgF2(0, 0, 0, 0) { _xlOE = name, _woUe = type }, init);
     public static _UiXx Step(string name, char op = '+') => new _UiXx(0, 0, 0, 0) { _xPwl = name, _xoIT = op };
     public static _LLoL Member(string name) => new _LLoL(0, 0, 0, 0) { _clU2 = name };
-    public static _alOO Element(_oIeW collection, object index) => N(new _alOO(0, 0, 0, 0) { _Cakk = index }, collection);
-    public static _xkkA Math(char op, _oIeW left, _oIeW right) => N(new _xkkA(0, 0, 0, 0) { _xlPe = op }, left, right);
-    public static _xZZ8 Compare(_oKut op, _oIeW left, _oIeW right) => N(new _xZZ8(0, 0, 0, 0) { _lKj2 = op }, left, right);
-    public static _xlWE Assign(char op, _oIeW left, _oIeW right) => N(new _xlWE(0, 0, 0, 0) { _xlIE = op }, left, right);
-    public static _Oic6 Return(params _oIeW[] value) => N(new _Oic6(0, 0, 0, 0), value);
-    public static _ccEE If(params _oIeW[] children) => N(new _ccEE(0, 0, 0, 0), children);
+    public static _alOO Element(_oIeW collection, object index) => Node(new _alOO(0, 0, 0, 0) { _Cakk = index }, collection);
+    public static _xkkA Math(char op, _oIeW left, _oIeW right) => Node(new _xkkA(0, 0, 0, 0) { _xlPe = op }, left, right);
+    public static _xZZ8 Compare(_oKut op, _oIeW left, _oIeW right) => Node(new _xZZ8(0, 0, 0, 0) { _lKj2 = op }, left, right);
+    public static _xlWE Assign(char op, _oIeW left, _oIeW right) => Node(new _xlWE(0, 0, 0, 0) { _xlIE = op }, left, right);
+    public static _Oic6 Return(params _oIeW[] value) => Node(new _Oic6(0, 0, 0, 0), value);
+    public static _ccEE If(params _oIeW[] children) => Node(new _ccEE(0, 0, 0, 0), children);
     public static _xlWE AddToTotal(int value) => Assign('+', Member("Total"), Lit(value));
 }
 

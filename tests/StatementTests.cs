@@ -7,7 +7,7 @@ using static Script;
 public class StatementTests
 {
     // The try body, then a declaration and a body for each catch clause.
-    static _ScJ0 Try(params _oIeW[] children) => N(new _ScJ0(0, 0, 0, 0), children);
+    static _ScJ0 Try(params _oIeW[] children) => Node(new _ScJ0(0, 0, 0, 0), children);
 
     [Fact]
     public void BlockVariablesStepAndEndWithTheBlock()
@@ -24,7 +24,7 @@ public class StatementTests
         Assert.Equal(10, result._lJk1);
         // -(++y) + (++y) is 1 only when a step's result is a value and not the variable itself.
         Assert.Equal(1, script.Value(Block(Decl("y", typeof(int), Lit(1)),
-            Return(Math('+', N(new _xlL7(0, 0, 0, 0), Step("y")), Step("y"))))));
+            Return(Math('+', Node(new _xlL7(0, 0, 0, 0), Step("y")), Step("y"))))));
         Assert.Equal("err:024", Assert.Throws<Exception>(() => script.Interpreter._DjHk("x")).Message);
     }
 
@@ -32,10 +32,10 @@ public class StatementTests
     public void WhileTestsFirstAndReturnsOut()
     {
         var script = new Script();
-        script.Run(N(new _xAk7(0, 0, 0, 0), Lit(false), AddToTotal(1)));
+        script.Run(Node(new _xAk7(0, 0, 0, 0), Lit(false), AddToTotal(1)));
         Assert.Equal(0, script.This.Total);
 
-        var result = script.Run(N(new _xAk7(0, 0, 0, 0), Lit(true),
+        var result = script.Run(Node(new _xAk7(0, 0, 0, 0), Lit(true),
             Block(AddToTotal(1), If(Compare(_oKut._qUgX, Member("Total"), Lit(3)), Return(Lit("done"))))));
         Assert.Equal("done", result._ccbA);
         Assert.Equal(3, script.This.Total);
@@ -45,22 +45,22 @@ public class StatementTests
     public void DoWhileRunsOnceAndReturnsOut()
     {
         var script = new Script();
-        script.Run(N(new _CoTr(0, 0, 0, 0), AddToTotal(1), Lit(false)));
+        script.Run(Node(new _CoTr(0, 0, 0, 0), AddToTotal(1), Lit(false)));
         Assert.Equal(1, script.This.Total);
-        Assert.Equal(7, script.Value(N(new _CoTr(0, 0, 0, 0), Block(Return(Lit(7))), Lit(true))));
+        Assert.Equal(7, script.Value(Node(new _CoTr(0, 0, 0, 0), Block(Return(Lit(7))), Lit(true))));
     }
 
     [Fact]
     public void ForRunsInitConditionStepAndReturnsOut()
     {
         var script = new Script();
-        script.Run(N(new _clCW(0, 0, 0, 0), Decl("i", typeof(int), Lit(0)),
+        script.Run(Node(new _clCW(0, 0, 0, 0), Decl("i", typeof(int), Lit(0)),
             Compare(_oKut._lTn1, Member("Total"), Lit(3)), AddToTotal(1),
             Block(Assign('+', Element(Member("Items"), 0), Step("i")))));
         Assert.Equal(3, script.This.Total);
         Assert.Equal(1 + 1 + 2 + 3, script.This.Items[0]);
 
-        var result = script.Run(N(new _clCW(0, 0, 0, 0), Decl("i", typeof(int), Lit(0)), null, null,
+        var result = script.Run(Node(new _clCW(0, 0, 0, 0), Decl("i", typeof(int), Lit(0)), null, null,
             Block(If(Compare(_oKut._qUgX, Step("i"), Lit(3)), Return(Step("i"))))));
         Assert.Equal(4, result._ccbA);
     }
@@ -69,10 +69,10 @@ public class StatementTests
     public void ForeachGoesOverAListAndReturnsOut()
     {
         var script = new Script();
-        script.Run(N(new _2Cdy(0, 0, 0, 0), Decl("x", typeof(int)), Lit(new List<int> { 1, 2, 3 }),
+        script.Run(Node(new _2Cdy(0, 0, 0, 0), Decl("x", typeof(int)), Lit(new List<int> { 1, 2, 3 }),
             Assign('+', Member("Total"), Step("x"))));
         Assert.Equal(2 + 3 + 4, script.This.Total);
-        Assert.Equal(6, script.Value(N(new _2Cdy(0, 0, 0, 0), Decl("x", typeof(int)), Lit(new List<int> { 5, 6 }),
+        Assert.Equal(6, script.Value(Node(new _2Cdy(0, 0, 0, 0), Decl("x", typeof(int)), Lit(new List<int> { 5, 6 }),
             Block(Return(Step("x"))))));
     }
 
@@ -85,9 +85,9 @@ public class StatementTests
         script.Run(If(Lit(false), AddToTotal(10), AddToTotal(100)));
         Assert.Equal(101, script.This.Total);
 
-        var result = script.Run(N(new _xAk7(0, 0, 0, 0), Lit(true),
-            N(new _clCW(0, 0, 0, 0), null, null, null,
-                Block(N(new _2Cdy(0, 0, 0, 0), Decl("x", typeof(int)), Lit(new[] { 1, 2 }), Return(Lit("out")))))));
+        var result = script.Run(Node(new _xAk7(0, 0, 0, 0), Lit(true),
+            Node(new _clCW(0, 0, 0, 0), null, null, null,
+                Block(Node(new _2Cdy(0, 0, 0, 0), Decl("x", typeof(int)), Lit(new[] { 1, 2 }), Return(Lit("out")))))));
         Assert.Equal("out", result._ccbA);
         Assert.Equal(10, result._lJk1);
     }
@@ -125,7 +125,7 @@ public class StatementTests
         script.Run(Block(If(Lit(true), AddToTotal(1))));
         Assert.Empty(script.Interpreter._zKs4);
 
-        var failing = N(new _lOi2(3, 4, 3, 12), Lit(1), Lit("a"), Lit("b"));
+        var failing = Node(new _lOi2(3, 4, 3, 12), Lit(1), Lit("a"), Lit("b"));
         Assert.Throws<Exception>(() => script.Run(Block(If(Lit(true), Block(Return(failing))))));
         Assert.Same(failing, script.Interpreter._zKs4[script.Interpreter._zKs4.Count - 1]);
     }
