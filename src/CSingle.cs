@@ -40,15 +40,15 @@ public class CSingle
       if (objs.ContainsKey(type.Name))
         return objs[type.Name];
 
-      Object tmp = type.Assembly.CreateInstance(type.FullName);
+      Object instance = type.Assembly.CreateInstance(type.FullName);
       // A null result is never cached, so a later shared call retries creation.
-      if (tmp != null)
+      if (instance != null)
         {
-        objs.Add(type.Name, tmp);
+        objs.Add(type.Name, instance);
         if (!types.ContainsKey(type.Name))
           types.Add(type.Name, type);
         }
-      return tmp;
+      return instance;
       }
     else
       {
